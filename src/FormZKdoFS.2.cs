@@ -24,7 +24,7 @@ namespace fa_konwerter_dok
 
                 bool czyMoznaZmienicDatyNaWystawienia = true;
 
-                if (WybranyTypDokumentu == ETypDokumentu.WZotwarta)
+                if (WybranyTypDokumentu == ETypDokumentu.Automatyczny)
                 {
                     sudocZK = sudocMan.WczytajDokument(WybraneZK[0]);
 
@@ -195,7 +195,7 @@ namespace fa_konwerter_dok
                             uwagifsl += "Do: " + sudocZK.NumerPelny + System.Environment.NewLine;
                         }
 
-                        if (SkutekMagazynowy == ESkutekMagazynowy.Uzupelnij)
+                        if (SkutekMagazynowy == ESkutekMagazynowy.Bez_zmian)
                         {
                             sudocFS.StatusDokumentu = InsERT.SubiektDokumentStatusEnum.gtaSubiektDokumentStatusWywolany;
                         }
@@ -496,7 +496,7 @@ namespace fa_konwerter_dok
 
                                 sudocFS.DataWystawienia = DataRecznieUstawiona;
                             }
-                            else if (RodzajDaty == ERodzajDaty.TakieJakZK)
+                            else if (RodzajDaty == ERodzajDaty.DataZK)
                             {
                                 if (WybranyTypDokumentu == ETypDokumentu.WZ || WybranyTypDokumentu == ETypDokumentu.WzVat)
                                 {

@@ -128,7 +128,7 @@ namespace fa_konwerter_dok
                 try { WczytajFlagiDoComboBox(); } catch (Exception ex) { MessageBox.Show("Błąd podczas ładowania flag:\n\n" + ex.Message, "Błąd ładowania flag", MessageBoxButtons.OK, MessageBoxIcon.Error); }
                 try { WczytajKategorieDoComboBox(); } catch (Exception ex) { MessageBox.Show("Błąd podczas ładowania kategorii:\n\n" + ex.Message, "Błąd ładowania kategorii", MessageBoxButtons.OK, MessageBoxIcon.Error); }
             }
-            catch (Exception ex) { MessageBox.Show(ex.Message, "Błąd Subiekta", MessageBoxButtons.OK, MessageBoxIcon.Error); Close(); }
+            catch (Exception ex) { bladSubiekta = true; MessageBox.Show(ex.Message, "Błąd Subiekta", MessageBoxButtons.OK, MessageBoxIcon.Error); Close(); }
         }
 
         /// <summary>

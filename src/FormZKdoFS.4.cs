@@ -43,7 +43,7 @@ namespace fa_konwerter_dok
                         opisPrac2 = (i + 1) + "/" + WybraneZK.Count;
                         bgWorkerKonwertujNaFaktury.ReportProgress((int)((decimal.Divide(i, WybraneZK.Count) * 100)));
                         var czy_mozna_ustalic_car = true;
-                        if (WybranyTypDokumentu == ETypDokumentu.FSobcosc)
+                        if (WybranyTypDokumentu == ETypDokumentu.Automatyczny)
                         {
                             Kontrahent sKontrahent = sKontrahenciManager.Wczytaj(dokumentZrodlowy.KontrahentId);
                             if (sKontrahent.Osoba)
@@ -155,7 +155,7 @@ namespace fa_konwerter_dok
                                 }
                                 docNaFaktury.DataWystawienia = DataRecznieUstawiona;
                             }
-                            else if (RodzajDaty == ERodzajDaty.DataZeZrodlowego)
+                            else if (RodzajDaty == ERodzajDaty.DataZK)
                             {
                                 if (WybranyTypDokumentu == ETypDokumentu.WZ || WybranyTypDokumentu == ETypDokumentu.WzVat)
                                 {
