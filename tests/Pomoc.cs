@@ -56,11 +56,7 @@ namespace tests
         /// </summary>
         public static FormZKdoFS Okno(int magazyn = 1)
         {
-            // Back to the defaults by hand: Mono's Reset() empties string settings.
-            var ustawienia = (ApplicationSettingsBase)typeof(FormZKdoFS).Assembly.GetType("fa_konwerter_dok.Properties.Settings").GetProperty("Default").GetValue(null);
-            foreach (SettingsProperty p in ustawienia.Properties)
-                ustawienia[p.Name] = Convert.ChangeType(p.DefaultValue, p.PropertyType);
-            ustawienia.Save();
+            ((ApplicationSettingsBase)typeof(FormZKdoFS).Assembly.GetType("fa_konwerter_dok.Properties.Settings").GetProperty("Default").GetValue(null)).Reset();
             var okno = Nowe();
             Wywolaj(okno, "FormZKdoFS_Load", null, EventArgs.Empty);
             Pole<ComboBox>(okno, "comboBoxMagazynZK").SelectedValue = magazyn;

@@ -63,7 +63,7 @@ namespace InsERT
         public Baza Baza { get; }
         public DanePodmiotu DanePodmiotu { get; }
         public string PodmiotNazwa { get { return DanePodmiotu.Nazwa; } }
-        public string Wersja { get { return "PostgreSQL " + Npgsql.ServerVersion; } }
+        public string Wersja { get { return "PostgreSQL " + Npgsql.PostgreSqlVersion; } }
         public string OperatorNazwa { get { return Npgsql.UserName; } }
         public Okno Okno { get; } = new Okno();
         public int MagazynId { get; set; }
