@@ -8,7 +8,7 @@ using Npgsql;
 
 namespace ADODB
 {
-    public enum CursorLocationEnum { adUseServer = 2, adUseClient = 3 }
+    public enum CursorLocationEnum { adUseClient = 3 }
     public enum CursorTypeEnum { adOpenForwardOnly = 0 }
     public enum LockTypeEnum { adLockReadOnly = 1 }
 
