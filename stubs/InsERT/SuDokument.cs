@@ -55,7 +55,7 @@ namespace InsERT
     {
         private readonly Subiekt sub;
         private readonly string symbol;
-        private int id, typ, magazynId, zrodloId;
+        private int id, typ, nr, magazynId, zrodloId;
 
         // Kept in the database.
         public dynamic Identyfikator { get { return id; } }
@@ -123,6 +123,7 @@ namespace InsERT
                     throw new Exception("Nie znaleziono dokumentu " + id);
                 this.id = id;
                 typ = (int)r["dok_Typ"];
+                nr = (int)r["dok_Nr"];
                 NumerPelny = r["dok_NrPelny"].ToString();
                 DataWystawienia = (DateTime)r["dok_DataWyst"];
                 DataZakonczeniaDostawy = r["dok_DataZakDostawy"] as DateTime? ?? DataWystawienia;
@@ -172,22 +173,23 @@ namespace InsERT
             Przelicz();
             if (id == 0)
             {
-                NumerPelny = symbol + " " + sub.Polecenie("SELECT COALESCE(MAX(dok_Nr), 0) + 1 FROM dok__Dokument WHERE dok_Typ = @p0 AND EXTRACT(YEAR FROM dok_DataWyst) = @p1",
-                    typ, DataWystawienia.Year).ExecuteScalar() + "/" + DataWystawienia.Year;
+                nr = (int)sub.Polecenie("SELECT COALESCE(MAX(dok_Nr), 0) + 1 FROM dok__Dokument WHERE dok_Typ = @p0 AND EXTRACT(YEAR FROM dok_DataWyst) = @p1",
+                    typ, DataWystawienia.Year).ExecuteScalar();
+                NumerPelny = symbol + " " + nr + "/" + DataWystawienia.Year;
             }
             string[] kolumny = { "dok_Typ", "dok_Nr", "dok_NrPelny", "dok_DataWyst", "dok_DataZakDostawy", "dok_DataMag", "dok_PlatnikId", "dok_OdbiorcaId",
                 "dok_MagId", "dok_KatId", "dok_WartBrutto", "dok_Uwagi", "dok_Status", "dok_PlatGotowkaKwota", "dok_PlatKartaKwota", "dok_PlatKredytKwota",
-                "dok_PlatKredytTermin", "dok_PlatPrzelewKwota", "dok_PlatRatyKwota", "dok_Id" };
-            object[] wartosci = { typ, int.Parse(NumerPelny.Split(' ', '/')[1]), NumerPelny, DataWystawienia, DataZakonczeniaDostawy, DataMagazynowa, KontrahentId, OdbiorcaId,
+                "dok_PlatKredytTermin", "dok_PlatPrzelewKwota", "dok_PlatRatyKwota" };
+            object[] wartosci = { typ, nr, NumerPelny, DataWystawienia, DataZakonczeniaDostawy, DataMagazynowa, KontrahentId, OdbiorcaId,
                 magazynId, KategoriaId, WartoscBrutto, Uwagi, (int)StatusDokumentu, PlatnoscGotowkaKwota, PlatnoscKartaKwota, PlatnoscKredytKwota,
                 PlatnoscKredytTermin, PlatnoscPrzelewKwota, PlatnoscRatyKwota, id };
-            var nazwy = Enumerable.Range(0, kolumny.Length - 1).Select(i => "@p" + i);
+            var parametry = kolumny.Select((k, i) => "@p" + i);
             if (id == 0)
-                id = (int)sub.Polecenie("INSERT INTO dok__Dokument (" + string.Join(", ", kolumny.Take(kolumny.Length - 1)) + ") VALUES ("
-                    + string.Join(", ", nazwy) + ") RETURNING dok_Id", wartosci.Take(wartosci.Length - 1).ToArray()).ExecuteScalar();
+                id = (int)sub.Polecenie("INSERT INTO dok__Dokument (" + string.Join(", ", kolumny) + ") VALUES (" + string.Join(", ", parametry) + ") RETURNING dok_Id",
+                    wartosci).ExecuteScalar();
             else
-                sub.Polecenie("UPDATE dok__Dokument SET " + string.Join(", ", kolumny.Take(kolumny.Length - 1).Select((k, i) => k + " = @p" + i))
-                    + " WHERE dok_Id = @p" + (kolumny.Length - 1), wartosci).ExecuteNonQuery();
+                sub.Polecenie("UPDATE dok__Dokument SET " + string.Join(", ", kolumny.Zip(parametry, (k, p) => k + " = " + p)) + " WHERE dok_Id = @p" + kolumny.Length,
+                    wartosci).ExecuteNonQuery();
             Pozycje.Zapisz(id);
             if (zrodloId > 0)
                 sub.Polecenie("UPDATE dok__Dokument SET dok_Status = @p0 WHERE dok_Id = @p1", (int)SubiektDokumentStatusEnum.gtaSubiektDokumentStatusZrealizowany, zrodloId).ExecuteNonQuery();
