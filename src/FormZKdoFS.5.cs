@@ -488,6 +488,10 @@ namespace fa_konwerter_dok
 
         private void Form1_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (e.CloseReason == CloseReason.ApplicationExitCall)
+            {
+                return;
+            }
             try
             {
                 sub.Zakoncz();
