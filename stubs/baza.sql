@@ -1,13 +1,15 @@
 -- Stand-in for the host's database (PostgreSQL in place of the host's SQL server): the tables and
--- columns that the program's SQL and the host stand-in read, and a small sample.
+-- columns that the program's SQL and the host stand-in read, and a small sample. The customer
+-- columns that the program's filter compares are citext, case-blind as the host's server compares.
+CREATE EXTENSION IF NOT EXISTS citext;
 CREATE TABLE pd_Podmiot (pd_Nazwa varchar(100) NOT NULL, pd_NIP varchar(20) NOT NULL);
 CREATE TABLE sl_Magazyn (mag_Id int PRIMARY KEY, mag_Symbol varchar(3) NOT NULL);
 CREATE TABLE sl_Kategoria (kat_Id int PRIMARY KEY, kat_Nazwa varchar(50) NOT NULL);
 CREATE TABLE fl__Flagi (flg_Id int PRIMARY KEY, flg_IdGrupy int NOT NULL, flg_Text varchar(30) NOT NULL);
 CREATE TABLE fl_Wartosc (flw_IdGrupyFlag int NOT NULL, flw_IdFlagi int, flw_IdObiektu int NOT NULL);
 CREATE TABLE sl_GrupaKh (grk_Id int PRIMARY KEY, grk_Nazwa varchar(50) NOT NULL);
-CREATE TABLE kh__Kontrahent (kh_Id int PRIMARY KEY, kh_Symbol varchar(20) NOT NULL, kh_Osoba boolean NOT NULL DEFAULT false, kh_IdGrupa int);
-CREATE TABLE adr__Ewid (adr_IdObiektu int NOT NULL, adr_TypAdresu int NOT NULL, adr_Nazwa varchar(100) NOT NULL);
+CREATE TABLE kh__Kontrahent (kh_Id int PRIMARY KEY, kh_Symbol citext NOT NULL, kh_Osoba boolean NOT NULL DEFAULT false, kh_IdGrupa int);
+CREATE TABLE adr__Ewid (adr_IdObiektu int NOT NULL, adr_TypAdresu int NOT NULL, adr_Nazwa citext NOT NULL);
 CREATE TABLE tw__Towar (tw_Id int PRIMARY KEY, tw_Symbol varchar(20) NOT NULL);
 CREATE TABLE dok__Dokument (
     dok_Id serial PRIMARY KEY,

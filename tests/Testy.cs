@@ -56,7 +56,7 @@ namespace tests
                 Assert.Equal(new[] { zk + ":NIE", kowalski + ":NIE", zFlaga + ":NIE", skonwertowane + ":TAK" }, Lista(okno));
                 Pole<CheckBox>(okno, "checkBoxUkryjSkonwertowane").Checked = true;
                 Assert.Equal(new[] { zk + ":NIE", kowalski + ":NIE", zFlaga + ":NIE" }, Lista(okno));
-                Pole<TextBox>(okno, "textBoxKh").Text = "Kowal";
+                Pole<TextBox>(okno, "textBoxKh").Text = "kowal";
                 Assert.Equal(new[] { kowalski + ":NIE" }, Lista(okno));
                 Pole<TextBox>(okno, "textBoxKh").Text = "";
                 Pole<ComboBox>(okno, "comboBoxFlagi").SelectedValue = flaga;
