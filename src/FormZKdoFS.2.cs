@@ -451,7 +451,8 @@ namespace fa_konwerter_dok
                             break;
                         }
 
-                        bool zapisDokumentu = true;
+                        //błąd przepisania pozycji (trescBledu) wstrzymuje zapis FS
+                        bool zapisDokumentu = trescBledu == "";
 
                         sudocZK = sudocMan.WczytajDokument(WybraneZK[kj]);
 
@@ -578,6 +579,14 @@ namespace fa_konwerter_dok
                         "Dokument zostanie wyświetlony do ręcznego zapisu, ponieważ wystąpił błąd podczas konwersji:" 
                         + "\n\n"
                         + blad.Message;
+
+                    try
+                    {
+                        sudocZK.Zamknij();
+                    }
+                    catch (Exception)
+                    {
+                    }
 
                     try
                     {

@@ -62,15 +62,14 @@ namespace fa_konwerter_dok
             }
 
             // Marks the version link green when it matches the first entry of `InfoOWersji`, or
-            // red with a note when that entry is newer. Versions are compared as integers with the
-            // dots removed, so "2.1.5" against "2.1.6" gives 215 < 216. Any parse failure leaves
-            // the label unchanged.
+            // red with a note when that entry is newer. Versions are compared part by part, so
+            // "2.1.10" is newer than "2.1.9". Any parse failure leaves the label unchanged.
             if (UstawieniaGlobalne.InfoOWersji != null && UstawieniaGlobalne.InfoOWersji[0] != null)
             {
                 try
                 {
-                    int w1 = int.Parse(UstawieniaGlobalne.Wersja.Replace(".", ""));
-                    int w2 = int.Parse(UstawieniaGlobalne.InfoOWersji[0].Replace(".", ""));
+                    Version w1 = new Version(UstawieniaGlobalne.Wersja);
+                    Version w2 = new Version(UstawieniaGlobalne.InfoOWersji[0]);
 
                     if (w2 == w1)
                     {

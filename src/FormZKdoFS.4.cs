@@ -33,6 +33,7 @@ namespace fa_konwerter_dok
                     }
                     else if (bgWorkerKonwertujNaFaktury.CancellationPending)
                     {
+                        trescBledu += "Zatrzymano";
                         break;
                     }
                     try
@@ -273,8 +274,7 @@ namespace fa_konwerter_dok
                                 }
                                 catch (Exception err)
                                 {
-                                    trescBledu = (err.Message);
-                                    break;
+                                    throw new Exception("Błąd podczas przepisywania pozycji: " + err.Message);
                                 }
                                 decimal pr = decimal.Divide(o, dokumentZrodlowy.Pozycje.Liczba);
                                 bgWorkerKonwertujNaFaktury.ReportProgress(decimal.ToInt32(pr * 100));
@@ -310,8 +310,7 @@ namespace fa_konwerter_dok
                                 }
                                 catch (Exception err)
                                 {
-                                    trescBledu = (err.Message);
-                                    break;
+                                    throw new Exception("Błąd podczas przepisywania pozycji: " + err.Message);
                                 }
                             }
                         }
@@ -413,7 +412,7 @@ namespace fa_konwerter_dok
                         docNaFaktury.Zapisz();
                         if (DBNull.Value.Equals(docNaFaktury.Identyfikator) || !(docNaFaktury.Identyfikator > 0))
                         {
-                            this.trescBledu = "Nie udało się zapisać poprawnie Dokumentu przy " + dokumentZrodlowy.NumerPelny;
+                            this.trescBledu += "Nie udało się zapisać poprawnie Dokumentu przy " + dokumentZrodlowy.NumerPelny + "\n";
                             dokumentZrodlowy.Zamknij();
                         }
                         try
@@ -430,7 +429,7 @@ namespace fa_konwerter_dok
                         }
                         catch (Exception err)
                         {
-                            trescBledu = "Błąd podczas wywołania drukowania: " + err.Message;
+                            trescBledu += "Błąd podczas wywołania drukowania: " + err.Message + "\n";
                         }
                         docNaFaktury.Zamknij();
                     }

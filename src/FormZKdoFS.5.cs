@@ -217,15 +217,15 @@ namespace fa_konwerter_dok
                 }
 
 
-                if (comboBoxMagazynZK.Items.Count > 0)
+                if (comboBoxMagazynZK.Items.Count > Settings.Default.ZdZk_IdxMagZrodlowy)
                 {
                     comboBoxMagazynZK.SelectedIndex = Settings.Default.ZdZk_IdxMagZrodlowy;
                 }
-                if (comboBoxMagazynDocelowy.Items.Count > 0)
+                if (comboBoxMagazynDocelowy.Items.Count > Settings.Default.ZdZK_IdxMagDocelowy)
                 {
                     comboBoxMagazynDocelowy.SelectedIndex = Settings.Default.ZdZK_IdxMagDocelowy;
                 }
-                if (comboBoxKategoriaDok.Items.Count > 0)
+                if (comboBoxKategoriaDok.Items.Count > Settings.Default.ZK_IdxKategorii)
                 {
                     comboBoxKategoriaDok.SelectedIndex = Settings.Default.ZK_IdxKategorii;
                 }
@@ -588,13 +588,12 @@ namespace fa_konwerter_dok
                                         {
                                             MessageBox.Show("Wersja demo usuwa tylko do 3 dokumentów");
                                         }
-                                        int magazynDocelowy = sub.MagazynId;
+                                        magazynPrzedUsuwaniem = sub.MagazynId;
                                         sub.MagazynId = form.IdMag;
                                         buttonKonwertujDoJednej.Enabled = false;
                                         buttonKonwertujNaFaktury.Enabled = false;
                                         UI_Ustaw(false);
                                         bgWorkerUsuwanie.RunWorkerAsync();
-                                        sub.MagazynId = magazynDocelowy;
                                     }
                                 }
                                 else

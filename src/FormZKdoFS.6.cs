@@ -1,8 +1,8 @@
 /*
  * Deletes the selected documents one by one on a background worker while the UI thread shows the
  * current document, a counter and a percentage. The worker passes this text through shared fields
- * that the progress handler reads. When the worker ends, the buttons are re-enabled and either the
- * collected errors or a success message is shown.
+ * that the progress handler reads. When the worker ends, the buttons are re-enabled, the session's
+ * warehouse is set back, and the collected errors, a stop notice or a success message is shown.
  */
 using System;
 using System.ComponentModel;
@@ -27,10 +27,13 @@ namespace fa_konwerter_dok
                 {
                     i++;
 
-                    // Cancellation is checked before each document is touched. A cancelled run
-                    // still reaches the completion handler and its message.
+                    // Cancellation is checked before each document is touched. A cancelled run is
+                    // flagged, so the completion handler does not report success.
                     if (bgWorkerUsuwanie.CancellationPending)
+                    {
+                        e.Cancel = true;
                         return;
+                    }
 
                     try
                     {
@@ -50,7 +53,7 @@ namespace fa_konwerter_dok
                     {
                         // A failed deletion is recorded, and the loop goes on to the next
                         // document.
-                        bledyUsuwania += proFormaDok.NumerPelny + ": " + x.Message;
+                        bledyUsuwania += proFormaDok.NumerPelny + ": " + x.Message + "\n";
                     }
 
                     // Closing is attempted whether or not the deletion failed, and its errors are
@@ -86,10 +89,14 @@ namespace fa_konwerter_dok
             buttonKonwertujNaFaktury.Enabled = true;
 
             this.UI_Ustaw(true);
+            sub.MagazynId = magazynPrzedUsuwaniem;
 
             if (bledyUsuwania != "")
             {
                 MessageBox.Show("Wystąpiły następujące błędy:\n" + bledyUsuwania);
+            } else if (e.Cancelled)
+            {
+                MessageBox.Show("Zatrzymano");
             } else
             {
                 MessageBox.Show("Usunięto pomyślnie");

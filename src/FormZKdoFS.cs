@@ -19,6 +19,7 @@ namespace fa_konwerter_dok {
         public static ListBoxUpdate OnListBoxUpdate;
 
         private SuDokumentyLista listaDokDoUsuniecia;    // lista z usuwanymi ZK
+        private int magazynPrzedUsuwaniem;               // magazyn Subiekta przywracany po usuwaniu
 
         private IContainer components;
         private Button buttonKonwertujDoJednej;

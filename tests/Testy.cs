@@ -107,6 +107,22 @@ namespace tests
         }
 
         [Fact]
+        public void KonwersjaKazdegoZK_BrakTowaruNieZapisujeTegoZK()
+        {
+            int mag = NowyMagazyn();
+            int zk = NoweZK(mag, 1, 10, (1, 1, 12.3m));
+            int bezTowaru = NoweZK(mag, 1, 10, (1, 1, 12.3m), (999, 1, 12.3m));
+            using (var okno = Okno(mag))
+            {
+                Pole<CheckBox>(okno, "checkBoxZbijajPozycje").Checked = true;
+                Konwertuj(okno, "bgWorkerKonwertujNaFaktury", zk, bezTowaru);
+                Assert.Equal(new[] { zk + ":TAK", bezTowaru + ":NIE" }, Lista(okno));
+                Assert.Contains("Nie znaleziono towaru 999", Pole<string>(okno, "trescBledu"));
+            }
+            Assert.Null(DokumentZZK(bezTowaru));
+        }
+
+        [Fact]
         public void KonwersjaKazdegoZK_WDemoNajwyzejTrzy()
         {
             int mag = NowyMagazyn();
@@ -137,6 +153,21 @@ namespace tests
             Assert.Equal(DateTime.Today.AddDays(-12), Sql("SELECT dok_DataWyst FROM dok__Dokument WHERE dok_NrPelny = @p0", numer));
             foreach (int zk in new[] { zk1, zk2 })
                 Assert.Equal("Zrealizowano: " + numer, Sql("SELECT dok_Uwagi FROM dok__Dokument WHERE dok_Id = @p0", zk));
+        }
+
+        [Fact]
+        public void KonwersjaDoJednego_BrakTowaruNieZapisujeDokumentu()
+        {
+            int mag = NowyMagazyn();
+            int zk1 = NoweZK(mag, 1, 6, (1, 1, 12.3m));
+            int zk2 = NoweZK(mag, 1, 12, (999, 2, 24.6m));
+            using (var okno = Okno(mag))
+            {
+                Konwertuj(okno, "bgWorkerKonwertujDoJednej", zk1, zk2);
+                Assert.Equal(new[] { zk1 + ":NIE", zk2 + ":NIE" }, Lista(okno));
+                Assert.Contains("Nie znaleziono towaru 999", Pole<string>(okno, "trescBledu"));
+            }
+            Assert.Equal(0, Sql("SELECT COUNT(*)::int FROM dok__Dokument WHERE dok_Uwagi LIKE @p0", "%Do: ZK " + zk1 + "/T%"));
         }
 
         static void Usun(FormZKdoFS okno, params int[] dokumenty)
