@@ -48,7 +48,7 @@ namespace fa_konwerter_dok
         /// <summary>
         /// Null until a date is assigned explicitly.
         /// </summary>
-        static DateTime? DataZakonczeniadostawyUstawiona = null;
+        static DateTime? DataZakonczeniaDostawyUstawiona = null;
         static DateTime? DataMagazynowaUstawiona = null;
         static ERodzajDaty RodzajDaty = ERodzajDaty.DataZK;
         static ESkutekMagazynowy SkutekMagazynowy = ESkutekMagazynowy.Wywolaj;

@@ -630,9 +630,9 @@ namespace fa_konwerter_dok
             this.Name = "FormZKdoFS";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Konwerter dokumentów ZK";
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.FormZKdoFS_FormClosing);
             this.Load += new System.EventHandler(this.FormZKdoFS_Load);
-            this.ResizeEnd += new System.EventHandler(this.ZdZkForm_ResizeEnd);
+            this.ResizeEnd += new System.EventHandler(this.FormZKdoFS_ResizeEnd);
             this.menuStrip1.ResumeLayout(false);
             this.menuStrip1.PerformLayout();
             this.groupBox1.ResumeLayout(false);

@@ -352,7 +352,7 @@ namespace fa_konwerter_dok
 
         private void PobierzUstawieniaDat()
         {
-            DataZakonczeniadostawyUstawiona = null;
+            DataZakonczeniaDostawyUstawiona = null;
             DataMagazynowaUstawiona = null;
             if (radioButtonDataDzisiejsza.Checked)
             {
@@ -369,7 +369,7 @@ namespace fa_konwerter_dok
             DataRecznieUstawiona = dateTimePickerFS.Value;
             if (dateTimePickerZakDostawy.Checked)
             {
-                DataZakonczeniadostawyUstawiona = dateTimePickerZakDostawy.Value;
+                DataZakonczeniaDostawyUstawiona = dateTimePickerZakDostawy.Value;
             }
             if (dateTimePickerDataMagazynowa.Checked)
             {
@@ -393,7 +393,7 @@ namespace fa_konwerter_dok
             return output;
         }
 
-        private string getNazwaCechy(int id)
+        private string GetNazwaCechy(int id)
         {
             string output = "";
             Recordset rs = new Recordset();
@@ -486,7 +486,7 @@ namespace fa_konwerter_dok
             }
         }
 
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void FormZKdoFS_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.ApplicationExitCall)
             {
@@ -519,7 +519,7 @@ namespace fa_konwerter_dok
             ZapiszUstawieniaGui();
         }
 
-        private void ZdZkForm_ResizeEnd(object sender, EventArgs e)
+        private void FormZKdoFS_ResizeEnd(object sender, EventArgs e)
         {                    
             ZapiszUstawieniaGui();
         }

@@ -22,7 +22,7 @@ namespace fa_konwerter_dok
                     sub.MagazynId = IdMagDocelowy;
                 }
 
-                bool czyMoznaZmienicDatyNaWystawienia = true;
+                bool czyMoznaUstalicWalute = true;
 
                 if (WybranyTypDokumentu == ETypDokumentu.Automatyczny)
                 {
@@ -33,7 +33,7 @@ namespace fa_konwerter_dok
                     if (kh.Osoba)
                     {
                         sudocFS = sudocMan.DodajPAi();
-                        czyMoznaZmienicDatyNaWystawienia = false;
+                        czyMoznaUstalicWalute = false;
                     }
                     else
                     {
@@ -51,17 +51,17 @@ namespace fa_konwerter_dok
                 else if (WybranyTypDokumentu == ETypDokumentu.PAi)
                 {
                     sudocFS = sudocMan.DodajPAi();
-                    czyMoznaZmienicDatyNaWystawienia = false;
+                    czyMoznaUstalicWalute = false;
                 }
                 else if (WybranyTypDokumentu == ETypDokumentu.PA)
                 {
                     sudocFS = sudocMan.DodajPA();
-                    czyMoznaZmienicDatyNaWystawienia = false;
+                    czyMoznaUstalicWalute = false;
                 }
                 else if (WybranyTypDokumentu == ETypDokumentu.WZ)
                 {
                     sudocFS = sudocMan.DodajWZ();
-                    czyMoznaZmienicDatyNaWystawienia = false;
+                    czyMoznaUstalicWalute = false;
                 }
                 else if (WybranyTypDokumentu == ETypDokumentu.WzVat)
                 {
@@ -87,11 +87,11 @@ namespace fa_konwerter_dok
 
                     sudocFS.DataWystawienia = DataRecznieUstawiona;
 
-                    if (DataZakonczeniadostawyUstawiona != null)
+                    if (DataZakonczeniaDostawyUstawiona != null)
                     {
                         try
                         {
-                            sudocFS.DataZakonczeniaDostawy = DataZakonczeniadostawyUstawiona.Value;
+                            sudocFS.DataZakonczeniaDostawy = DataZakonczeniaDostawyUstawiona.Value;
                         }
                         catch (Exception)
                         {
@@ -109,9 +109,9 @@ namespace fa_konwerter_dok
                         }
                     }
 
-                    List<LinkPozycja> pozycje2 = new List<LinkPozycja>();
+                    List<LinkPozycja> pozycje = new List<LinkPozycja>();
 
-                    var uwagifsl = "";
+                    var uwagiFS = "";
 
                     for (int kj = 0; kj < WybraneZK.Count; kj++)
                     {
@@ -126,7 +126,7 @@ namespace fa_konwerter_dok
                         sudocZK = sudocMan.WczytajDokument(WybraneZK[kj]);
                         sudocFS.PoziomCenyId = sudocZK.PoziomCenyId;
 
-                        if (czyMoznaZmienicDatyNaWystawienia)
+                        if (czyMoznaUstalicWalute)
                         {
                             try
                             {
@@ -192,7 +192,7 @@ namespace fa_konwerter_dok
 
                         if (!nip.Replace("-", "").Replace(" ", "").Contains("1234567890"))
                         {
-                            uwagifsl += "Do: " + sudocZK.NumerPelny + System.Environment.NewLine;
+                            uwagiFS += "Do: " + sudocZK.NumerPelny + System.Environment.NewLine;
                         }
 
                         if (SkutekMagazynowy == ESkutekMagazynowy.Bez_zmian)
@@ -209,7 +209,7 @@ namespace fa_konwerter_dok
                             sudocFS.StatusDokumentu = InsERT.SubiektDokumentStatusEnum.gtaSubiektDokumentStatusOdlozony;
                         }
 
-                        uwagifsl += sudocZK.Uwagi + System.Environment.NewLine;
+                        uwagiFS += sudocZK.Uwagi + System.Environment.NewLine;
 
                         var ij = 0;
                         //Dodanie pozycji ------------------------------------>>>>>>>>
@@ -255,7 +255,7 @@ namespace fa_konwerter_dok
 
                                 przelicznik = 1;
 
-                                if (!czyMoznaZmienicDatyNaWystawienia)
+                                if (!czyMoznaUstalicWalute)
                                 {
                                     if (!DBNull.Value.Equals(sudocZK.WalutaKurs))
                                     {
@@ -272,7 +272,7 @@ namespace fa_konwerter_dok
                                 if (ZbijajPozycje
                                     && !pozycja.UslugaJednorazowa)
                                 {
-                                    var iprz = pozycje2.Where(p => p.IdTw == lPoz.IdTw).FirstOrDefault();
+                                    var iprz = pozycje.Where(p => p.IdTw == lPoz.IdTw).FirstOrDefault();
                                     if (iprz != null)
                                     {
                                         iprz.Ilosc += lPoz.Ilosc;
@@ -280,12 +280,12 @@ namespace fa_konwerter_dok
                                     }
                                     else
                                     {
-                                        pozycje2.Add(lPoz);
+                                        pozycje.Add(lPoz);
                                     }
                                 }
                                 else
                                 {
-                                    pozycje2.Add(lPoz);
+                                    pozycje.Add(lPoz);
                                 }
 
                             }
@@ -314,9 +314,9 @@ namespace fa_konwerter_dok
 
                     var sudocFSpozycje = sudocFS.Pozycje;
 
-                    InsERT.SuPozycja przed = null;
+                    InsERT.SuPozycja nowaPozycja = null;
 
-                    foreach (LinkPozycja lpoz in pozycje2)
+                    foreach (LinkPozycja lpoz in pozycje)
                     {
                         if (bgWorkerKonwertujDoJednej.CancellationPending)
                         {
@@ -330,26 +330,26 @@ namespace fa_konwerter_dok
                             //Dodanie
                             if (lpoz.IdTw > 0)
                             {
-                                przed = sudocFSpozycje.Dodaj(lpoz.IdTw);
+                                nowaPozycja = sudocFSpozycje.Dodaj(lpoz.IdTw);
                             }
                             else
                             {
-                                przed = sudocFSpozycje.DodajUslugeJednorazowa();
-                                przed.UslJednNazwa = lpoz.Nazwa;
+                                nowaPozycja = sudocFSpozycje.DodajUslugeJednorazowa();
+                                nowaPozycja.UslJednNazwa = lpoz.Nazwa;
                             }
 
                             //usuń pozycję utworzoną pierwotnie
                             if (ostatniaPozycjaDokumentu + 1 < sudocFSpozycje.Liczba)
                             {
-                                przed = sudocFSpozycje[sudocFSpozycje.Liczba - 1];
+                                nowaPozycja = sudocFSpozycje[sudocFSpozycje.Liczba - 1];
                                 sudocFSpozycje[sudocFSpozycje.Liczba].Usun();
                             }
 
-                            przed.IloscJm = lpoz.Ilosc;
-                            przed.VatId = lpoz.VatId;
-                            przed.CenaNettoPrzedRabatem = lpoz.CenaNettoPrzedRabatem;
-                            przed.CenaNettoPoRabacie = lpoz.CenaNettoPoRabacie;
-                            przed.WartoscBruttoPoRabacie = lpoz.WartoscBrutto;
+                            nowaPozycja.IloscJm = lpoz.Ilosc;
+                            nowaPozycja.VatId = lpoz.VatId;
+                            nowaPozycja.CenaNettoPrzedRabatem = lpoz.CenaNettoPrzedRabatem;
+                            nowaPozycja.CenaNettoPoRabacie = lpoz.CenaNettoPoRabacie;
+                            nowaPozycja.WartoscBruttoPoRabacie = lpoz.WartoscBrutto;
 
                         }
                         catch (Exception blad)
@@ -441,8 +441,8 @@ namespace fa_konwerter_dok
                         }
                     }
 
-                    uwagifsl = uwagifsl.Length > 500 ? uwagifsl.Substring(0, 500) : uwagifsl;
-                    sudocFS.Uwagi = uwagifsl;
+                    uwagiFS = uwagiFS.Length > 500 ? uwagiFS.Substring(0, 500) : uwagiFS;
+                    sudocFS.Uwagi = uwagiFS;
 
                     for (int kj = 0; kj < WybraneZK.Count; kj++)
                     {

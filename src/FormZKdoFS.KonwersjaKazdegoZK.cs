@@ -23,7 +23,7 @@ namespace fa_konwerter_dok
                 {
                     sub.MagazynId = IdMagDocelowy;
                 }
-                var sparam = "";
+                var numerZK = "";
                 for (int i = 0; i < WybraneZK.Count; i++)
                 {
                     uruchomionoKonwersje = true;
@@ -39,18 +39,18 @@ namespace fa_konwerter_dok
                     try
                     {
                         dokumentZrodlowy = sSuDokumentyManager.WczytajDokument(WybraneZK[i]);
-                        sparam = dokumentZrodlowy.NumerPelny;
-                        opisPrac = "Konwersja: " + sparam;
+                        numerZK = dokumentZrodlowy.NumerPelny;
+                        opisPrac = "Konwersja: " + numerZK;
                         opisPrac2 = (i + 1) + "/" + WybraneZK.Count;
                         bgWorkerKonwertujNaFaktury.ReportProgress((int)((decimal.Divide(i, WybraneZK.Count) * 100)));
-                        var czy_mozna_ustalic_car = true;
+                        var czyMoznaUstalicWalute = true;
                         if (WybranyTypDokumentu == ETypDokumentu.Automatyczny)
                         {
                             Kontrahent sKontrahent = sKontrahenciManager.Wczytaj(dokumentZrodlowy.KontrahentId);
                             if (sKontrahent.Osoba)
                             {
                                 docNaFaktury = sSuDokumentyManager.DodajPAi();
-                                czy_mozna_ustalic_car = false;
+                                czyMoznaUstalicWalute = false;
                             }
                             else
                             {
@@ -65,17 +65,17 @@ namespace fa_konwerter_dok
                         else if (WybranyTypDokumentu == ETypDokumentu.PAi)
                         {
                             docNaFaktury = sSuDokumentyManager.DodajPAi();
-                            czy_mozna_ustalic_car = false;
+                            czyMoznaUstalicWalute = false;
                         }
                         else if (WybranyTypDokumentu == ETypDokumentu.PA)
                         {
                             docNaFaktury = sSuDokumentyManager.DodajPA();
-                            czy_mozna_ustalic_car = false;
+                            czyMoznaUstalicWalute = false;
                         }
                         else if (WybranyTypDokumentu == ETypDokumentu.WZ)
                         {
                             docNaFaktury = sSuDokumentyManager.DodajWZ();
-                            czy_mozna_ustalic_car = false;
+                            czyMoznaUstalicWalute = false;
                         }
                         else if (WybranyTypDokumentu == ETypDokumentu.WzVat)
                         {
@@ -106,7 +106,7 @@ namespace fa_konwerter_dok
                                 catch { }
                             }
                         }
-                        if (czy_mozna_ustalic_car)
+                        if (czyMoznaUstalicWalute)
                         {
                             try
                             {
@@ -180,11 +180,11 @@ namespace fa_konwerter_dok
                                 }
                                 docNaFaktury.DataWystawienia = DateTime.Now;
                             }
-                            if (DataZakonczeniadostawyUstawiona != null)
+                            if (DataZakonczeniaDostawyUstawiona != null)
                             {
                                 try
                                 {
-                                    docNaFaktury.DataZakonczeniaDostawy = DataZakonczeniadostawyUstawiona.Value;
+                                    docNaFaktury.DataZakonczeniaDostawy = DataZakonczeniaDostawyUstawiona.Value;
                                 }
                                 catch { }
                             }
@@ -326,7 +326,7 @@ namespace fa_konwerter_dok
 
                             if (!DBNull.Value.Equals(dokumentZrodlowy.PlatnoscKartaKwota))
                             {
-                                if (czy_mozna_ustalic_car)
+                                if (czyMoznaUstalicWalute)
                                 {
                                     docNaFaktury.PlatnoscKartaKwota = dokumentZrodlowy.PlatnoscKartaKwota;
                                 }
@@ -343,7 +343,7 @@ namespace fa_konwerter_dok
                             {
                                 docNaFaktury.PlatnoscKredytId = dokumentZrodlowy.PlatnoscKredytId;
 
-                                if (czy_mozna_ustalic_car)
+                                if (czyMoznaUstalicWalute)
                                 {
                                     docNaFaktury.PlatnoscKredytKwota = dokumentZrodlowy.PlatnoscKredytKwota;
                                 }
@@ -363,7 +363,7 @@ namespace fa_konwerter_dok
 
                             if (!DBNull.Value.Equals(dokumentZrodlowy.PlatnoscPrzelewKwota))
                             {
-                                if (czy_mozna_ustalic_car)
+                                if (czyMoznaUstalicWalute)
                                 {
                                     docNaFaktury.PlatnoscPrzelewKwota = dokumentZrodlowy.PlatnoscPrzelewKwota;
                                 }
@@ -383,7 +383,7 @@ namespace fa_konwerter_dok
 
                             if (!DBNull.Value.Equals(dokumentZrodlowy.PlatnoscRatyKwota))
                             {
-                                if (czy_mozna_ustalic_car)
+                                if (czyMoznaUstalicWalute)
                                 {
                                     docNaFaktury.PlatnoscRatyKwota = dokumentZrodlowy.PlatnoscRatyKwota;
                                 }
@@ -435,7 +435,7 @@ namespace fa_konwerter_dok
                     }
                     catch (Exception err)
                     {
-                        trescBledu += ("Wystąpił błąd podczas konwersji " + sparam + ":\n" + err.Message + "\n");
+                        trescBledu += ("Wystąpił błąd podczas konwersji " + numerZK + ":\n" + err.Message + "\n");
                         try
                         {
                             docNaFaktury.Zamknij();

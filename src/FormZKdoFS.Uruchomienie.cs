@@ -424,14 +424,14 @@ namespace fa_konwerter_dok
                 {
                     if (czyWybranyKonwertowany)
                     {
-                        var dialog_wynik = MessageBox.Show("UWAGA!\n\nWybrano "
+                        var wynikDialogu = MessageBox.Show("UWAGA!\n\nWybrano "
                                     + WybraneZK.Count.ToString()
                                     + " ZK do konwersji. Ale wśród nich znajduje się przynajmniej jedno ZK oznaczone jako skonwertowane na dokument sprzedaży.\n\nCzy na pewno skonwertować wszystkie zaznaczone ZK do "
                                     + WybranyTypDokumentu.ToString() + "?",
                                     "Ostrzeżenie", MessageBoxButtons.YesNo, MessageBoxIcon.Warning);
 
                         // Answering No leaves the button and UI enabled and starts nothing.
-                        if (dialog_wynik == DialogResult.Yes)
+                        if (wynikDialogu == DialogResult.Yes)
                         {
                             buttonKonwertujNaFaktury.Enabled = false;
 
@@ -442,13 +442,13 @@ namespace fa_konwerter_dok
                     }
                     else
                     {
-                        var dialog_wynik = MessageBox.Show("Wybrano "
+                        var wynikDialogu = MessageBox.Show("Wybrano "
                                     + WybraneZK.Count.ToString()
                                     + " ZK do konwersji.\n\nCzy na pewno skonwertować je na "
                                     + WybranyTypDokumentu.ToString() + "?",
                                     "Potwierdzenie", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-                        if (dialog_wynik == DialogResult.Yes)
+                        if (wynikDialogu == DialogResult.Yes)
                         {
                             // Only a warning appears here. The cut to three orders is applied by
                             // the worker, and the demo limit is shown only on the path with no

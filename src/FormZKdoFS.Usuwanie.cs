@@ -23,7 +23,7 @@ namespace fa_konwerter_dok
                 this.uruchomionoUsuwanie = true;
                 int i = 0;
 
-                foreach (InsERT.SuDokument proFormaDok in listaDokDoUsuniecia.ZaznaczoneDokumenty())
+                foreach (InsERT.SuDokument dokument in listaDokDoUsuniecia.ZaznaczoneDokumenty())
                 {
                     i++;
 
@@ -39,26 +39,26 @@ namespace fa_konwerter_dok
                     {
                         // These fields are read on the UI thread by the progress handler on each
                         // ReportProgress call.
-                        opisPrac = "Usuwanie: " + proFormaDok.NumerPelny;
+                        opisPrac = "Usuwanie: " + dokument.NumerPelny;
                         opisPrac2 = i + "/" + liczba;
 
                         // Decimal division keeps the fraction until the cast truncates it:
                         // document 1 of 3 gives 33.
                         bgWorkerUsuwanie.ReportProgress((int)(((((decimal)i) / ((decimal)liczba)) * 100)));
 
-                        proFormaDok.Usun(false);
+                        dokument.Usun(false);
                     }
 
                     catch (Exception x)
                     {
                         // A failed deletion is recorded, and the loop goes on to the next
                         // document.
-                        bledyUsuwania += proFormaDok.NumerPelny + ": " + x.Message + "\n";
+                        bledyUsuwania += dokument.NumerPelny + ": " + x.Message + "\n";
                     }
 
                     // Closing is attempted whether or not the deletion failed, and its errors are
                     // ignored.
-                    try { proFormaDok.Zamknij(); } catch { }
+                    try { dokument.Zamknij(); } catch { }
 
                     // Because this uses i+1, the last of 4 documents reports 125.
                     bgWorkerUsuwanie.ReportProgress((int)(((((decimal)i + 1) / ((decimal)liczba)) * 100)));
