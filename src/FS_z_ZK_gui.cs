@@ -7,15 +7,8 @@
  */
 using System;
 using System.Collections.Generic;
-using System.Data;
-using System.Data.OleDb;
 using System.Linq;
 using System.Windows.Forms;
-using System.Xml.Serialization;
-using System.Transactions;
-using Microsoft.CSharp.RuntimeBinder;
-
-using Binder = Microsoft.CSharp.RuntimeBinder.Binder;
 
 
 namespace fa_konwerter_dok
@@ -119,13 +112,7 @@ namespace fa_konwerter_dok
         /// </summary>
         public bool Skonwertowane
         {
-            get
-            {
-                if (Status == 8)
-                    return true;
-                else
-                    return false;
-            }
+            get { return Status == 8; }
         }
         public int Status { get; set; }
 

@@ -72,9 +72,8 @@ namespace fa_konwerter_dok
             {
                 return 0;
             }
-            decimal procent = (kwotaPlatnosciWaluta / wartoscDokWaluta);
-            decimal rozliczonoPLN = wartoscDokPLN * procent;
-            return rozliczonoPLN;
+            decimal procent = kwotaPlatnosciWaluta / wartoscDokWaluta;
+            return wartoscDokPLN * procent;
         }
 
         private void UI_Ustaw(bool status)
@@ -248,7 +247,7 @@ namespace fa_konwerter_dok
 
                 }
                 
-                DateTime dataOd = DateTime.Now.AddDays(-30);
+                DateTime dataOd;
                 if (!DateTime.TryParse(Settings.Default.ZdZk_DataOd, out dataOd))
                 {
                     dataOd = DateTime.Now.AddDays(-30);
@@ -460,8 +459,7 @@ namespace fa_konwerter_dok
 
         private string UsunSpecjalne(string input)
         {
-            var output = input.Replace('\\','_').Replace('/', '_').Replace(':', '_').Replace('*', '_').Replace('?', '_').Replace('"', '_').Replace('\'', '_').Replace('<', '_').Replace('>', '_').Replace('|', '_');
-            return output;
+            return input.Replace('\\','_').Replace('/', '_').Replace(':', '_').Replace('*', '_').Replace('?', '_').Replace('"', '_').Replace('\'', '_').Replace('<', '_').Replace('>', '_').Replace('|', '_');
         }
 
         public bool CzyNipPoprawny(string nip)

@@ -117,8 +117,7 @@ namespace fa_konwerter_dok
                     {
                         uruchomionoKonwersje = true;
 
-                        if (bgWorkerKonwertujDoJednej.CancellationPending || demo && kj >= 3
-                            || bgWorkerKonwertujDoJednej.CancellationPending)
+                        if (bgWorkerKonwertujDoJednej.CancellationPending || demo && kj >= 3)
                         {
                             break;
                         }
@@ -147,7 +146,7 @@ namespace fa_konwerter_dok
 
                         sudocFS.KontrahentId = sudocZK.KontrahentId;
 
-                        if (WybranyTypDokumentu == ETypDokumentu.WZ && WybranyTypDokumentu != ETypDokumentu.WzVat)
+                        if (WybranyTypDokumentu == ETypDokumentu.WZ)
                         {
                             sudocFS.OdbiorcaId = sudocZK.KontrahentId;
                         }

@@ -42,7 +42,7 @@ namespace fa_konwerter_dok
                         numerZK = dokumentZrodlowy.NumerPelny;
                         opisPrac = "Konwersja: " + numerZK;
                         opisPrac2 = (i + 1) + "/" + WybraneZK.Count;
-                        bgWorkerKonwertujNaFaktury.ReportProgress((int)((decimal.Divide(i, WybraneZK.Count) * 100)));
+                        bgWorkerKonwertujNaFaktury.ReportProgress((int)(decimal.Divide(i, WybraneZK.Count) * 100));
                         var czyMoznaUstalicWalute = true;
                         if (WybranyTypDokumentu == ETypDokumentu.Automatyczny)
                         {
@@ -122,7 +122,7 @@ namespace fa_konwerter_dok
                             catch { }
                         }
                         docNaFaktury.KontrahentId = dokumentZrodlowy.KontrahentId;
-                        if (WybranyTypDokumentu == ETypDokumentu.WZ && WybranyTypDokumentu != ETypDokumentu.WzVat)
+                        if (WybranyTypDokumentu == ETypDokumentu.WZ)
                         {
                             docNaFaktury.OdbiorcaId = dokumentZrodlowy.KontrahentId;
                         }
@@ -447,7 +447,7 @@ namespace fa_konwerter_dok
                         }
                         catch { }
                     }
-                    bgWorkerKonwertujNaFaktury.ReportProgress((int)((decimal.Divide(i + 1, WybraneZK.Count)) * 100));
+                    bgWorkerKonwertujNaFaktury.ReportProgress((int)(decimal.Divide(i + 1, WybraneZK.Count) * 100));
                 }
             }
             catch (Exception err)

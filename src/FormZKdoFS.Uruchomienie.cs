@@ -240,8 +240,7 @@ namespace fa_konwerter_dok
             // the local host is used instead. If there is none, the text "nie pobrano" is sent.
             try
             {
-                string ip2 = await Task.Run(() => { return ApiZenrilor.GetPublicIP(); });
-                ip = ip2;
+                ip = await Task.Run(() => ApiZenrilor.GetPublicIP());
             }
             catch
             {

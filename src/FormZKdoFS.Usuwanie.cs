@@ -44,7 +44,7 @@ namespace fa_konwerter_dok
 
                         // Decimal division keeps the fraction until the cast truncates it:
                         // document 1 of 3 gives 33.
-                        bgWorkerUsuwanie.ReportProgress((int)(((((decimal)i) / ((decimal)liczba)) * 100)));
+                        bgWorkerUsuwanie.ReportProgress((int)((decimal)i / liczba * 100));
 
                         dokument.Usun(false);
                     }
@@ -61,7 +61,7 @@ namespace fa_konwerter_dok
                     try { dokument.Zamknij(); } catch { }
 
                     // Because this uses i+1, the last of 4 documents reports 125.
-                    bgWorkerUsuwanie.ReportProgress((int)(((((decimal)i + 1) / ((decimal)liczba)) * 100)));
+                    bgWorkerUsuwanie.ReportProgress((int)(((decimal)i + 1) / liczba * 100));
 
                     // In demo mode the loop stops after the third document, even if more are
                     // selected.
